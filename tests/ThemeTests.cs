@@ -14,8 +14,8 @@ public class ThemeTests
     [AvaloniaFact]
     public void EveryPaletteBrushResolvesFromTheAppResources()
     {
-        var brushes = typeof(PaletteBrushes).GetProperties().Select(p => (p.Name, Value: p.GetValue(null)));
-        Assert.All(brushes, b => Assert.IsAssignableFrom<ISolidColorBrush>(b.Value));
+        var brushes = typeof(PaletteBrushes).GetProperties().Select(p => p.GetValue(null));
+        Assert.All(brushes, b => Assert.IsAssignableFrom<ISolidColorBrush>(b));
     }
 
     [AvaloniaTheory]
